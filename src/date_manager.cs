@@ -348,7 +348,7 @@ public class date_manager : MonoBehaviour {
         // Wipes every PlayerPrefs key, not only the ones this class writes.
         PlayerPrefs.DeleteAll();
 
-        game_manager.lv = 0;
+        game_manager.lv = 1;
         game_manager.exp = 0;
         game_manager.gold = 0;
         // These starts agree with the level formula in enemy.Lv_up at level 1: 30 hp, 10 power, 15
