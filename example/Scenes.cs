@@ -21,6 +21,7 @@ public static class Scenes {
 			e.enemy_def = 8;
 			e.enemy_gold = 10;
 			e.enemy_exp = 12;
+			m.AddComponent<BoxCollider2D>();
 			Engine.Prefabs["monsters/" + n] = m;
 		}
 		foreach (string n in new[] { "fire_e", "ice_e", "thunder_e", "atack1", "deth2" }) {
@@ -40,9 +41,13 @@ public static class Scenes {
 		items[3].AddComponent<touch_get4>();
 		items[4].AddComponent<touch_get5>();
 		items[5].AddComponent<touch_get6>();
+		foreach (GameObject item in items) {
+			item.AddComponent<BoxCollider2D>();
+		}
 
 		road = Prefab("back");
 		road.AddComponent<back>().backplefub = road;
+		road.AddComponent<BoxCollider2D>();
 		back_obj low = road.AddComponent<back_obj>();
 		low.obj_plefub1 = low.obj_plefub2 = low.obj_plefub3 = tree;
 		low.obj_plefub4 = low.obj_plefub5 = cloud;
@@ -59,9 +64,10 @@ public static class Scenes {
 		fire_b = Prefab("fire_b");
 		ice_b = Prefab("Ice_b");
 		thunder_b = Prefab("thunder_b");
-		fire_b.AddComponent<bullet>();
-		ice_b.AddComponent<bullet>();
-		thunder_b.AddComponent<bullet>();
+		foreach (GameObject b in new[] { fire_b, ice_b, thunder_b }) {
+			b.AddComponent<bullet>();
+			b.AddComponent<BoxCollider2D>();
+		}
 
 		damage_text = Prefab("DamageText").AddComponent<Text>();
 		damage_text.gameObject.AddComponent<del_time>().deltime = 1f;
