@@ -166,9 +166,11 @@ public class JobTests {
 	public void Road_places_the_next_segment_with_monsters_and_clears_away() {
 		Play.Run();
 		GameObject first = GameObject.Find("back");
-		Play.Touch(first.transform, "OnTriggerEnter2D", "uchan");
+		for (int i = 0; i < 3; i++) {
+			Play.Touch(first.transform, "OnTriggerEnter2D", "uchan");
+		}
 		Play.Wait(0.1f);
-		Assert.Equal(1, game_manager.back_create_times);
+		Assert.Equal(3, game_manager.back_create_times);
 		Assert.Equal(16f, GameObject.Find("back(Clone)").transform.position.x);
 		Assert.InRange(Play.Count("Slime(Clone)"), 1, 15);
 		Play.Touch(GameObject.Find("destroy_zone").transform, "OnTriggerEnter2D", "back");
