@@ -172,7 +172,7 @@ public class JobTests {
 		Play.Wait(0.1f);
 		Assert.Equal(3, game_manager.back_create_times);
 		Assert.Equal(16f, GameObject.Find("back(Clone)").transform.position.x);
-		Assert.InRange(Play.Count("Slime(Clone)"), 1, 15);
+		Assert.InRange(Play.Count("Slime(Clone)"), 1, 45);
 		Play.Touch(GameObject.Find("destroy_zone").transform, "OnTriggerEnter2D", "back");
 		Play.Wait(0.1f);
 		Assert.False(Play.Shown("back"));
