@@ -40,14 +40,15 @@ static class Program {
 		}
 		object value = null;
 		if (words.Length > 2) {
-			GameObject other = GameObject.Find(words[2]);
 			if (int.TryParse(words[2], out int number)) {
 				value = number;
-			} else if (other != null) {
-				value = Engine.Contact(words[1], other);
 			} else {
-				Console.WriteLine("no active object at " + words[2]);
-				return;
+				GameObject other = GameObject.Find(words[2]);
+				if (other == null) {
+					Console.WriteLine("no active object at " + words[2]);
+					return;
+				}
+				value = Engine.Contact(words[1], other);
 			}
 		}
 		try {

@@ -121,7 +121,7 @@ namespace UnityEngine
 		// Copies an object with its children, components and active flags into the scene.
 		internal static Object Copy(Object original)
 		{
-			GameObject source = (original as GameObject) ?? ((Component)original).gameObject;
+			GameObject source = Object.Holder(original);
 			GameObject copy = Clone(source, null);
 			copy.name = source.name + "(Clone)";
 			copy.transform.position = source.transform.position;

@@ -32,13 +32,16 @@ namespace UnityEngine
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			Object copy = Engine.Copy(original);
-			((copy as GameObject) ?? ((Component)copy).gameObject).transform.position = position;
+			Holder(copy).transform.position = position;
 			return copy;
 		}
 
 		public static void Destroy(Object obj, float t = 0f) { Engine.Destroy((GameObject)obj, t); }
 
-		public static void DontDestroyOnLoad(Object target) { ((target as GameObject) ?? ((Component)target).gameObject).kept = true; }
+		public static void DontDestroyOnLoad(Object target) { Holder(target).kept = true; }
+
+		// The object itself, or the object that a component is on.
+		internal static GameObject Holder(Object obj) { return (obj as GameObject) ?? ((Component)obj).gameObject; }
 
 		public static Object FindObjectOfType(Type type)
 		{
