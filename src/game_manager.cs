@@ -17,7 +17,7 @@ public class game_manager : MonoBehaviour {
 	public static int exp = 0;
 	public static int gold = 0;
 	public static int gold2 = 0;
-	public static int player_max_hp = 10;
+	public static int player_max_hp = 30;
 	public static int player_power = 10;
 	public static int player_def = 15;
 	public static int player_hp = 30;
