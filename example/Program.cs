@@ -69,6 +69,10 @@ static class Program {
 			if (image != null) {
 				Console.WriteLine(Path(go) + " [" + (image.sprite == null ? "" : image.sprite.name) + "]");
 			}
+			AudioSource music = go.GetComponent<AudioSource>();
+			if (music != null && music.isPlaying) {
+				Console.WriteLine(Path(go) + " plays " + music.clip.name);
+			}
 		}
 	}
 

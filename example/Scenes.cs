@@ -24,6 +24,10 @@ public static class Scenes {
 			m.AddComponent<BoxCollider2D>();
 			Engine.Prefabs["monsters/" + n] = m;
 		}
+		// The mid-boss beats a fresh player in one contact.
+		enemy dragon = Engine.Prefabs["monsters/Dragon"].GetComponent<enemy>();
+		dragon.enemy_hp = 300;
+		dragon.enemy_pow = 200;
 		foreach (string n in new[] { "fire_e", "ice_e", "thunder_e", "atack1", "deth2" }) {
 			GameObject fx = Prefab(n);
 			fx.AddComponent<del_time>().deltime = 0.5f;

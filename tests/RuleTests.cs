@@ -273,7 +273,7 @@ public class RoadRules {
 		Assert.Equal(1, Play.Count("Dragon(Clone)"));
 		enemy dragon = GameObject.Find("Dragon(Clone)").GetComponent<enemy>();
 		dragon.enemy_hp = 1;
-		Play.Touch(dragon, "OnCollisionStay2D", "uchan");
+		Play.Touch(dragon, "OnCollisionStay2D", Play.Shot(0).name);
 		Play.Wait(0.05f);
 		Assert.False(Play.Shown("GameManager_Object/warningpanel"));
 		Pass(419);
