@@ -1,5 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine), written for this project: only the members that the
 // game's scripts call. There is no renderer, physics or audio device; Engine.cs runs the frames.
+// PlayerPrefs are kept in prefs.txt beside the running program (under bin/): the reset panel, or
+// deleting that file, starts the game afresh.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -282,14 +284,37 @@ namespace UnityEngine
 	}
 
 	// Kept in memory while the program runs.
+	// Kept in prefs.txt beside the running program, one line a key: its kind, name and value.
 	public static class PlayerPrefs
 	{
-		static readonly Dictionary<string, object> prefs = new Dictionary<string, object>();
-		public static int GetInt(string key, int defaultValue = 0) { return prefs.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-		public static string GetString(string key, string defaultValue = "") { return prefs.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
-		public static void SetInt(string key, int value) { prefs[key] = value; }
-		public static void SetString(string key, string value) { prefs[key] = value; }
-		public static void DeleteAll() { prefs.Clear(); }
+		static readonly string file = System.IO.Path.Combine(AppContext.BaseDirectory, "prefs.txt");
+		static Dictionary<string, object> prefs;
+
+		static Dictionary<string, object> Prefs()
+		{
+			if (prefs != null) return prefs;
+			prefs = new Dictionary<string, object>();
+			if (!System.IO.File.Exists(file)) return prefs;
+			foreach (string line in System.IO.File.ReadAllLines(file))
+			{
+				string[] f = line.Split('\t', 3);
+				if (f.Length == 3) prefs[f[1]] = f[0] == "int" ? int.Parse(f[2]) : f[2];
+			}
+			return prefs;
+		}
+
+		static void Save()
+		{
+			List<string> lines = new List<string>();
+			foreach (KeyValuePair<string, object> p in prefs) lines.Add((p.Value is int ? "int" : "string") + "\t" + p.Key + "\t" + p.Value);
+			System.IO.File.WriteAllLines(file, lines);
+		}
+
+		public static int GetInt(string key, int defaultValue = 0) { return Prefs().TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
+		public static string GetString(string key, string defaultValue = "") { return Prefs().TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
+		public static void SetInt(string key, int value) { Prefs()[key] = value; Save(); }
+		public static void SetString(string key, string value) { Prefs()[key] = value; Save(); }
+		public static void DeleteAll() { Prefs().Clear(); Save(); }
 	}
 
 	public struct LayerMask
