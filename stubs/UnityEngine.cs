@@ -283,7 +283,6 @@ namespace UnityEngine
 		public static void Log(object message) { Console.WriteLine(message); }
 	}
 
-	// Kept in memory while the program runs.
 	// Kept in prefs.txt beside the running program, one line a key: its kind, name and value.
 	public static class PlayerPrefs
 	{

@@ -242,9 +242,7 @@ public class JobTests {
 	public void Game_over_shows_the_panel_saves_and_offers_retry_shop_and_title() {
 		Play.Run();
 		game_manager.gold = 33;
-		game_manager.back_create_times = 210;
-		Play.Touch(GameObject.Find("back").transform, "OnTriggerEnter2D", "uchan");
-		Play.Wait(0.05f);
+		Play.Pass(211);
 		Play.Touch(GameObject.Find("Dragon(Clone)").transform, "OnCollisionStay2D", "uchan");
 		Assert.Equal(3, game_manager.game_state);
 		Assert.Equal("0/40", Play.Text("Canvas/Hp"));

@@ -54,6 +54,13 @@ static class Play {
 		target.gameObject.SendMessage(message, Engine.Contact(message, GameObject.Find(other)));
 	}
 
+	// The player runs onto the road segment that the road counts as count.
+	public static void Pass(int count) {
+		game_manager.back_create_times = count - 1;
+		Touch(GameObject.Find("back").transform, "OnTriggerEnter2D", "uchan");
+		Wait(0.05f);
+	}
+
 	public static enemy Monster(string name = "Slime") {
 		return ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("monsters/" + name))).GetComponent<enemy>();
 	}

@@ -257,31 +257,25 @@ public class SkillRules {
 }
 
 public class RoadRules {
-	static void Pass(int count) {
-		game_manager.back_create_times = count - 1;
-		Play.Touch(GameObject.Find("back").transform, "OnTriggerEnter2D", "uchan");
-		Play.Wait(0.05f);
-	}
-
 	[Fact]
 	public void Counts_210_and_419_warn_211_and_420_bring_the_bosses_and_later_counts_spawn_nothing() {
 		Play.Run();
 		int slimes = Play.Count("Slime(Clone)");
-		Pass(210);
+		Play.Pass(210);
 		Assert.True(Play.Shown("GameManager_Object/warningpanel"));
-		Pass(211);
+		Play.Pass(211);
 		Assert.Equal(1, Play.Count("Dragon(Clone)"));
 		enemy dragon = GameObject.Find("Dragon(Clone)").GetComponent<enemy>();
 		dragon.enemy_hp = 1;
 		Play.Touch(dragon, "OnCollisionStay2D", Play.Shot(0).name);
 		Play.Wait(0.05f);
 		Assert.False(Play.Shown("GameManager_Object/warningpanel"));
-		Pass(419);
+		Play.Pass(419);
 		Assert.True(Play.Shown("GameManager_Object/warningpanel"));
-		Pass(420);
+		Play.Pass(420);
 		Assert.Equal(1, Play.Count("Dirstraum(Clone)"));
-		Pass(421);
-		Pass(500);
+		Play.Pass(421);
+		Play.Pass(500);
 		Assert.Equal(slimes, Play.Count("Slime(Clone)"));
 		Assert.Equal(500, game_manager.back_create_times);
 	}
@@ -289,7 +283,7 @@ public class RoadRules {
 	[Fact]
 	public void A_pool_changes_at_its_count_and_other_layers_pass_unseen() {
 		Play.Run();
-		Pass(5);
+		Play.Pass(5);
 		Assert.Equal("EvilSeed", game_manager.pop_monster2);
 		Play.Touch(GameObject.Find("back").transform, "OnTriggerEnter2D", Play.Shot(0).name);
 		Assert.Equal(5, game_manager.back_create_times);
