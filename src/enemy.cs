@@ -14,6 +14,8 @@ public class enemy : MonoBehaviour {
     public int enemy_exp = 0;
     public Text DamageText;
     player playerscript;
+    // Set by Ene_death; the object stays until its deferred Destroy.
+    bool dead = false;
     // Use this for initialization
     void Start()
     {
@@ -29,6 +31,9 @@ public class enemy : MonoBehaviour {
 
     void OnCollisionStay2D(Collision2D c)
     {
+        // A dead enemy takes no more contacts in the step before it is destroyed.
+        if (dead)
+            return;
         // Bullets are matched by their instantiated clone name, so renaming a prefab breaks the
         // match.
         if (c.gameObject.name == "fire_b(Clone)")
@@ -239,10 +244,10 @@ public class enemy : MonoBehaviour {
 
     void Ene_death()
     {
-        // Called after every hit, so the enemy may already have been dealt lethal damage more than
-        // once in the same frame.
+        // Called after every hit; the first lethal one marks the enemy dead, so it pays only once.
         if (enemy_hp <= 0)
         {
+            dead = true;
 
             SoundManager.Instance.PlaySE(2);
             if(name == "Dragon(Clone)")

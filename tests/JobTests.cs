@@ -236,6 +236,13 @@ public class JobTests {
 		Assert.True(Play.Shown("GameManager_Object/lvup_text"));
 		Assert.True(Play.Shown("DamageCanvas/damage_pop/DamageText(Clone)"));
 		Assert.True(Play.Shown("deth2(Clone)"));
+		// A second contact in the same step, before the deferred Destroy, pays nothing more.
+		enemy second = Play.Monster();
+		second.enemy_hp = 1;
+		Play.Touch(second, "OnCollisionStay2D", "uchan");
+		Play.Touch(second, "OnCollisionStay2D", "uchan");
+		Play.Wait(0.05f);
+		Assert.Equal(20, game_manager.gold);
 	}
 
 	[Fact]
