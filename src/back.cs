@@ -36,14 +36,15 @@ public class back : MonoBehaviour {
 
 		Debug.Log(game_manager.back_create_times);
 
-		// Exact counts 201, 210, 211 and 419 and above take their own branch, which skips
-		// Make_Monster and the regular spawns.
+		// Exact counts 201, 210, 211 and 419 and above take their own branch, which skips the
+		// regular spawns; only 210 changes a pool with Make_Monster.
 		if(game_manager.back_create_times == 210)
 		{
 			// 警告表示(中ボス)
 			GameObject gm_obj = GameObject.Find("GameManager_Object");
 			// The warning comes one segment before the boss spawns.
 			gm_obj.SendMessage("open_warning");
+			this.Make_Monster();
 		}
 		else if(game_manager.back_create_times == 211)
 		{
