@@ -77,7 +77,7 @@ public class enemy : MonoBehaviour {
             // Example: damage 6 gives 6*9/8+1 = 7, and 0.8 of that, truncated, is 5.
             int damagex = (int)damage * 9 / 8 + 1;
 
-            enemy_hp -= (int)((float)damagex * 0.8f);
+            enemy_hp -= (int)(damagex * 0.8f);
             transform.Translate(transform.right * 0.8f);
             Ene_death();
             Destroy(c.gameObject);
@@ -183,9 +183,9 @@ public class enemy : MonoBehaviour {
         }
         // Random.Range over ints excludes its upper bound, so damage falls between 7/8 and 9/8 of
         // the base. Example: base 8 gives Range(8, 11), which is 8 to 10.
-        int max_Player_damage = (int)Player_damage * 7 / 8 + 1;
-        int min_Player_damage = (int)Player_damage * 9 / 8 + 2;
-        int player_damage = Random.Range(max_Player_damage, min_Player_damage);
+        int min_Player_damage = (int)Player_damage * 7 / 8 + 1;
+        int max_Player_damage = (int)Player_damage * 9 / 8 + 2;
+        int player_damage = Random.Range(min_Player_damage, max_Player_damage);
 
         enemy_hp = enemy_hp - player_damage;
         transform.Translate(transform.right * 0.5f);
@@ -213,11 +213,11 @@ public class enemy : MonoBehaviour {
             enemy_damage = 1;
         }
 
-        int max_damage = (int)enemy_damage * 7 / 8 + 1;
-        int min_damage = (int)enemy_damage * 9 / 8 + 2;
+        int min_damage = (int)enemy_damage * 7 / 8 + 1;
+        int max_damage = (int)enemy_damage * 9 / 8 + 2;
 
 
-        int taken_damage = Random.Range(max_damage,min_damage);
+        int taken_damage = Random.Range(min_damage,max_damage);
 
         game_manager.player_hp -= taken_damage;
         // Hp is clamped at 0 and the UI is updated directly. The player's collider is turned off
@@ -252,12 +252,12 @@ public class enemy : MonoBehaviour {
             SoundManager.Instance.PlaySE(2);
             if(name == "Dragon(Clone)")
             {
-                GameObject Warning = GameObject.Find("GameManager_Object");
-                Warning.SendMessage("close_warning");
+                GameObject gm_obj = GameObject.Find("GameManager_Object");
+                gm_obj.SendMessage("close_warning");
             }else if(name == "Dirstraum(Clone)")
             {
-                GameObject Warning = GameObject.Find("GameManager_Object");
-                Warning.SendMessage("close_warning");
+                GameObject gm_obj = GameObject.Find("GameManager_Object");
+                gm_obj.SendMessage("close_warning");
                 game_manager.game_state = 4;
             }
 
@@ -317,14 +317,14 @@ public class enemy : MonoBehaviour {
     {
         int Default_power = 10;
         int Default_Def = 15;
-        int Default_Def_Max = 30;
+        int Default_Max_Hp = 30;
         GameObject GM = GameObject.Find("GameManager_Object");
         GM.SendMessage("lvup");
         // Stats are recomputed from the level rather than added to. Example: level 5 gives power
         // 22, def 31, max hp 54.
         game_manager.player_power = Default_power + (game_manager.lv - 1) * 3;
         game_manager.player_def = Default_Def + ((game_manager.lv - 1) * 4);
-        game_manager.player_max_hp= Default_Def_Max + ((game_manager.lv - 1) * 6);
+        game_manager.player_max_hp= Default_Max_Hp + ((game_manager.lv - 1) * 6);
         // A level-up fully heals the player, including the head bonus.
         game_manager.player_hp = game_manager.player_max_hp + game_manager.hed_equip[1];
         SoundManager.Instance.PlaySE(3);
