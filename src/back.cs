@@ -50,7 +50,7 @@ public class back : MonoBehaviour {
 		{
 			// 中ボス出現
 			Debug.Log("pop chuu_boss");
-			GameObject Dragon = (GameObject)Instantiate(Resources.Load("monsters/" + "Dragon"), new Vector3 (backpos.x+10.0f, 0.0f, 0.0f), this.transform.rotation);
+			Instantiate(Resources.Load("monsters/" + "Dragon"), new Vector3 (backpos.x+10.0f, 0.0f, 0.0f), this.transform.rotation);
 		}
 		else if(game_manager.back_create_times == 201)
 		{
@@ -66,7 +66,7 @@ public class back : MonoBehaviour {
 		{
 			// ボス出現
 			Debug.Log("pop boss");
-			GameObject Dragon = (GameObject)Instantiate(Resources.Load("monsters/" + "Dirstraum"), new Vector3 (backpos.x+10.0f, 0.0f, 0.0f), this.transform.rotation);
+			Instantiate(Resources.Load("monsters/" + "Dirstraum"), new Vector3 (backpos.x+10.0f, 0.0f, 0.0f), this.transform.rotation);
 		}
 		else if(game_manager.back_create_times > 420)
 		{
@@ -98,19 +98,19 @@ public class back : MonoBehaviour {
 					{
 						// Each name must match a prefab loadable from a Resources "monsters"
 						// folder, or the load fails.
-						GameObject obj1 = (GameObject)Instantiate(Resources.Load("monsters/" + game_manager.pop_monster1), new Vector3 (s, -1.3f, 0.0f), this.transform.rotation);
+						Instantiate(Resources.Load("monsters/" + game_manager.pop_monster1), new Vector3 (s, -1.3f, 0.0f), this.transform.rotation);
 					}
 					else if(rand_moni == 1)
 					{
-						GameObject obj2 = (GameObject)Instantiate(Resources.Load("monsters/" + game_manager.pop_monster2), new Vector3 (s, -1.3f, 0.0f), this.transform.rotation);
+						Instantiate(Resources.Load("monsters/" + game_manager.pop_monster2), new Vector3 (s, -1.3f, 0.0f), this.transform.rotation);
 					}
 					else if(rand_moni == 2)
 					{
-						GameObject obj3 = (GameObject)Instantiate(Resources.Load("monsters/" + game_manager.pop_monster3), new Vector3 (s, -1.3f, 0.0f), this.transform.rotation);
+						Instantiate(Resources.Load("monsters/" + game_manager.pop_monster3), new Vector3 (s, -1.3f, 0.0f), this.transform.rotation);
 					}
 					else if(rand_moni == 3)
 					{
-						GameObject obj4 = (GameObject)Instantiate(Resources.Load("monsters/" + game_manager.pop_monster4), new Vector3 (s, -1.3f, 0.0f), this.transform.rotation);
+						Instantiate(Resources.Load("monsters/" + game_manager.pop_monster4), new Vector3 (s, -1.3f, 0.0f), this.transform.rotation);
 					}
 				}
 				else

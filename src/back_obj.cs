@@ -24,24 +24,24 @@ public class back_obj : MonoBehaviour {
 			
 			if(rand == 0)
 			{
-				GameObject obj = (GameObject)Instantiate(obj_plefub1, new Vector3 (s, -2.50f, 0.0f), this.transform.rotation);
+				Instantiate(obj_plefub1, new Vector3 (s, -2.50f, 0.0f), this.transform.rotation);
 			}
 			else if(rand == 1)
 			{
-				GameObject obj = (GameObject)Instantiate(obj_plefub2, new Vector3 (s, -2.50f, 0.0f), this.transform.rotation);
+				Instantiate(obj_plefub2, new Vector3 (s, -2.50f, 0.0f), this.transform.rotation);
 			}
 			else if(rand == 2)
 			{
-				GameObject obj = (GameObject)Instantiate(obj_plefub3, new Vector3 (s, -2.50f, 0.0f), this.transform.rotation);
+				Instantiate(obj_plefub3, new Vector3 (s, -2.50f, 0.0f), this.transform.rotation);
 			}
 			else if(rand == 3)
 			{
 				// Prefabs 4 and 5 sit at y 0.25, while 1 to 3 sit at ground level, -2.5.
-				GameObject obj = (GameObject)Instantiate(obj_plefub4, new Vector3 (s, 0.25f, 0.0f), this.transform.rotation);
+				Instantiate(obj_plefub4, new Vector3 (s, 0.25f, 0.0f), this.transform.rotation);
 			}
 			else if(rand == 4)
 			{
-				GameObject obj = (GameObject)Instantiate(obj_plefub5, new Vector3 (s, 0.25f, 0.0f), this.transform.rotation);
+				Instantiate(obj_plefub5, new Vector3 (s, 0.25f, 0.0f), this.transform.rotation);
 			}
 
 		}	
