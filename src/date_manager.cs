@@ -213,10 +213,10 @@ public class date_manager : MonoBehaviour {
     void Date_load_shoes()
     {
         string loadString = PlayerPrefs.GetString("Shoes_equip");
-        MatchCollection load_status = regex.Matches(loadString);
+        MatchCollection load_shoes = regex.Matches(loadString);
         int i = 0;
         // Shoes use five slots, one more than the gun, body and head groups.
-        foreach (Match word in load_status)
+        foreach (Match word in load_shoes)
         {
             if (i == 0)
             {
@@ -244,11 +244,11 @@ public class date_manager : MonoBehaviour {
     void Date_load_accs()
     {
         string loadString = PlayerPrefs.GetString("Acc_items");
-        MatchCollection load_status = regex.Matches(loadString);
+        MatchCollection load_accs = regex.Matches(loadString);
         int i = 0;
         // Six slots; slot 0 doubles experience and slot 1 doubles gold when enemies die, and slot
         // 5 adds thunder damage.
-        foreach (Match word in load_status)
+        foreach (Match word in load_accs)
         {
             if (i == 0)
             {
