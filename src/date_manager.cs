@@ -284,62 +284,62 @@ public class date_manager : MonoBehaviour {
     void Date_save()
     {
         //ステータスとゲームの状態の保存
-        string saveString = game_manager.lv.ToString(string.Empty);
-        saveString += "," + game_manager.exp.ToString(string.Empty);
-        saveString += "," + game_manager.gold.ToString(string.Empty);
-        saveString += "," + game_manager.player_max_hp.ToString(string.Empty);
-        saveString += "," + game_manager.player_power.ToString(string.Empty);
+        string saveString = game_manager.lv.ToString();
+        saveString += "," + game_manager.exp.ToString();
+        saveString += "," + game_manager.gold.ToString();
+        saveString += "," + game_manager.player_max_hp.ToString();
+        saveString += "," + game_manager.player_power.ToString();
         // The final comma is required; without it the loader silently drops player_def.
-        saveString += "," + game_manager.player_def.ToString(string.Empty) + ",";
+        saveString += "," + game_manager.player_def.ToString() + ",";
         PlayerPrefs.SetString("Status", saveString);
         // Stored as a plain int so Date_load can check it before parsing any strings.
         PlayerPrefs.SetInt("Game_state", game_manager.game_state);
 
         //スキルの所持の保存
-        string saveString2 = game_manager.player_skill1.ToString(string.Empty);
-        saveString2 += "," + game_manager.player_skill2[0].ToString(string.Empty);
-        saveString2 += "," + game_manager.player_skill3[0].ToString(string.Empty);
-        saveString2 += "," + game_manager.player_skill4[0].ToString(string.Empty);
-        saveString2 += "," + game_manager.player_skill5[0].ToString(string.Empty);
-        saveString2 += "," + game_manager.player_skill6[0].ToString(string.Empty) + ",";
+        string saveString2 = game_manager.player_skill1.ToString();
+        saveString2 += "," + game_manager.player_skill2[0].ToString();
+        saveString2 += "," + game_manager.player_skill3[0].ToString();
+        saveString2 += "," + game_manager.player_skill4[0].ToString();
+        saveString2 += "," + game_manager.player_skill5[0].ToString();
+        saveString2 += "," + game_manager.player_skill6[0].ToString() + ",";
         PlayerPrefs.SetString("Skills", saveString2);
 
         //武器の装備状態の保存
-        string gun_saveString = game_manager.gun_equip[0].ToString(string.Empty);
-        gun_saveString += "," + game_manager.gun_equip[1].ToString(string.Empty);
-        gun_saveString += "," + game_manager.gun_equip[2].ToString(string.Empty);
-        gun_saveString += "," + game_manager.gun_equip[3].ToString(string.Empty) + ",";
+        string gun_saveString = game_manager.gun_equip[0].ToString();
+        gun_saveString += "," + game_manager.gun_equip[1].ToString();
+        gun_saveString += "," + game_manager.gun_equip[2].ToString();
+        gun_saveString += "," + game_manager.gun_equip[3].ToString() + ",";
         PlayerPrefs.SetString("Gun_equip", gun_saveString);
 
         //ボディパーツの装備状態の保存
-        string body_saveString = game_manager.body_equip[0].ToString(string.Empty);
-        body_saveString += "," + game_manager.body_equip[1].ToString(string.Empty);
-        body_saveString += "," + game_manager.body_equip[2].ToString(string.Empty);
-        body_saveString += "," + game_manager.body_equip[3].ToString(string.Empty) + ",";
+        string body_saveString = game_manager.body_equip[0].ToString();
+        body_saveString += "," + game_manager.body_equip[1].ToString();
+        body_saveString += "," + game_manager.body_equip[2].ToString();
+        body_saveString += "," + game_manager.body_equip[3].ToString() + ",";
         PlayerPrefs.SetString("Body_equip", body_saveString);
 
         //ヘルメットの装備状態の保存
-        string hed_saveString = game_manager.hed_equip[0].ToString(string.Empty);
-        hed_saveString += "," + game_manager.hed_equip[1].ToString(string.Empty);
-        hed_saveString += "," + game_manager.hed_equip[2].ToString(string.Empty);
-        hed_saveString += "," + game_manager.hed_equip[3].ToString(string.Empty) + ",";
+        string hed_saveString = game_manager.hed_equip[0].ToString();
+        hed_saveString += "," + game_manager.hed_equip[1].ToString();
+        hed_saveString += "," + game_manager.hed_equip[2].ToString();
+        hed_saveString += "," + game_manager.hed_equip[3].ToString() + ",";
         PlayerPrefs.SetString("Hed_equip", hed_saveString);
 
         //スパイクの装備状態の保存
-        string shoes_saveString = game_manager.shoes_equip[0].ToString(string.Empty);
-        shoes_saveString += "," + game_manager.shoes_equip[1].ToString(string.Empty);
-        shoes_saveString += "," + game_manager.shoes_equip[2].ToString(string.Empty);
-        shoes_saveString += "," + game_manager.shoes_equip[3].ToString(string.Empty);
-        shoes_saveString += "," + game_manager.shoes_equip[4].ToString(string.Empty) + ",";
+        string shoes_saveString = game_manager.shoes_equip[0].ToString();
+        shoes_saveString += "," + game_manager.shoes_equip[1].ToString();
+        shoes_saveString += "," + game_manager.shoes_equip[2].ToString();
+        shoes_saveString += "," + game_manager.shoes_equip[3].ToString();
+        shoes_saveString += "," + game_manager.shoes_equip[4].ToString() + ",";
         PlayerPrefs.SetString("Shoes_equip", shoes_saveString);
 
         //アクセサリーの装備状態の保存
-        string acc_saveString = game_manager.acc_items[0].ToString(string.Empty);
-        acc_saveString += "," + game_manager.acc_items[1].ToString(string.Empty);
-        acc_saveString += "," + game_manager.acc_items[2].ToString(string.Empty);
-        acc_saveString += "," + game_manager.acc_items[3].ToString(string.Empty);
-        acc_saveString += "," + game_manager.acc_items[4].ToString(string.Empty);
-        acc_saveString += "," + game_manager.acc_items[5].ToString(string.Empty) + ",";
+        string acc_saveString = game_manager.acc_items[0].ToString();
+        acc_saveString += "," + game_manager.acc_items[1].ToString();
+        acc_saveString += "," + game_manager.acc_items[2].ToString();
+        acc_saveString += "," + game_manager.acc_items[3].ToString();
+        acc_saveString += "," + game_manager.acc_items[4].ToString();
+        acc_saveString += "," + game_manager.acc_items[5].ToString() + ",";
         PlayerPrefs.SetString("Acc_items", acc_saveString);
     }
 

@@ -228,7 +228,7 @@ public class enemy : MonoBehaviour {
             GameObject Hp = GameObject.Find("Canvas/Hp");
             Text hp = Hp.gameObject.GetComponent<Text>();
             // Shown max hp includes the head equipment bonus hed_equip[1].
-            string HP = game_manager.player_hp.ToString(string.Empty) + "/" + (game_manager.player_max_hp + game_manager.hed_equip[1]).ToString(string.Empty);
+            string HP = game_manager.player_hp.ToString() + "/" + (game_manager.player_max_hp + game_manager.hed_equip[1]).ToString();
             hp.text = HP;
             GameObject Hp_bar = GameObject.Find("Canvas/Hp_back/Hp_bar");
             Image hpber = Hp_bar.gameObject.GetComponent<Image>();
