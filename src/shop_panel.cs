@@ -75,18 +75,15 @@ public class shop_panel : MonoBehaviour {
 				}
 				//テキスト更新
 				Text g = w.transform.FindChild("gun_up").gameObject.GetComponent<Text>();
-				string gun_text = "攻 " + game_manager.gun_equip[1] + " → " + game_manager.gun_equip[3];
-				g.text = gun_text;
+				g.text = "攻 " + game_manager.gun_equip[1] + " → " + game_manager.gun_equip[3];
 				// At level 30 the shop manager refuses purchases, so the price is replaced by
 				// FULL!.
 				if(game_manager.gun_equip[0] < 30){
 					Text p = w.transform.FindChild("Upgrade/Text").gameObject.GetComponent<Text>();
-					string p_text = game_manager.gun_equip[2].ToString();
-					p.text = p_text;
+					p.text = game_manager.gun_equip[2].ToString();
 				}else{
 					Text p = w.transform.FindChild("Upgrade/Text").gameObject.GetComponent<Text>();
-					string p_text = "FULL!";
-					p.text = p_text;
+					p.text = "FULL!";
 				}
 			}
 			if (obj.name == "shop_body") { //鎧アイテムの値段更新
@@ -117,16 +114,13 @@ public class shop_panel : MonoBehaviour {
 				}
 				//テキスト更新
 				Text g = bd.transform.FindChild("body_up").gameObject.GetComponent<Text>();
-				string gun_text = "防 " + game_manager.body_equip[1] + " → " + game_manager.body_equip[3];
-				g.text = gun_text;
+				g.text = "防 " + game_manager.body_equip[1] + " → " + game_manager.body_equip[3];
 				if(game_manager.body_equip[0] < 30){
 					Text p = bd.transform.FindChild("Upgrade/Text").gameObject.GetComponent<Text>();
-					string p_text = game_manager.body_equip[2].ToString();
-					p.text = p_text;
+					p.text = game_manager.body_equip[2].ToString();
 				}else{
 					Text p = bd.transform.FindChild("Upgrade/Text").gameObject.GetComponent<Text>();
-					string p_text = "FULL!";
-					p.text = p_text;
+					p.text = "FULL!";
 				}
 			}
 			if (obj.name == "shop_shoes") { //靴アイテムの値段更新
@@ -159,17 +153,14 @@ public class shop_panel : MonoBehaviour {
 				Text gsh = s.transform.FindChild("shoes_up").gameObject.GetComponent<Text>();
 				// Shoes show [1] and [4] as distances in metres, matching the indices written by
 				// the shop manager.
-				string gun_texts = "走 " + game_manager.shoes_equip[1] + "m → " + game_manager.shoes_equip[4] + "m";
-				gsh.text = gun_texts;
+				gsh.text = "走 " + game_manager.shoes_equip[1] + "m → " + game_manager.shoes_equip[4] + "m";
 				if(game_manager.shoes_equip[0] < 30){
 					Text p = s.transform.FindChild("Upgrade/Text").gameObject.GetComponent<Text>();
 					// Shoes read the price from [3], matching shop_action_shoes.
-					string p_text = game_manager.shoes_equip[3].ToString();
-					p.text = p_text;
+					p.text = game_manager.shoes_equip[3].ToString();
 				}else{
 					Text p = s.transform.FindChild("Upgrade/Text").gameObject.GetComponent<Text>();
-					string p_text = "FULL!";
-					p.text = p_text;
+					p.text = "FULL!";
 				}
 			}
 			if (obj.name == "shop_hed") { //頭アイテムの値段更新
@@ -200,16 +191,13 @@ public class shop_panel : MonoBehaviour {
 				}
 				//テキスト更新
 				Text gsh = h.transform.FindChild("hed_up").gameObject.GetComponent<Text>();
-				string gun_texts = "HP " + game_manager.hed_equip[1] + " → " + game_manager.hed_equip[3];
-				gsh.text = gun_texts;
+				gsh.text = "HP " + game_manager.hed_equip[1] + " → " + game_manager.hed_equip[3];
 				if(game_manager.hed_equip[0] < 30){
 					Text p = h.transform.FindChild("Upgrade/Text").gameObject.GetComponent<Text>();
-					string p_text = game_manager.hed_equip[2].ToString();
-					p.text = p_text;
+					p.text = game_manager.hed_equip[2].ToString();
 				}else{
 					Text p = h.transform.FindChild("Upgrade/Text").gameObject.GetComponent<Text>();
-					string p_text = "FULL!";
-					p.text = p_text;
+					p.text = "FULL!";
 				}
 			}
 		}
