@@ -13,12 +13,12 @@ public class shop_manager : MonoBehaviour {
 	public float shoes_price_amo = 0.67f;
 
 	private void shop_action_gun(){
-		int buy_price = game_manager.gun_equip[0]; //レベルで計算するため
+		int level = game_manager.gun_equip[0]; //レベルで計算するため
 		int i;
 		int price = 15; //価格初期値
 		// Price compounds once per current level, truncating each step; with level 2 and 0.72 the
 		// price goes 15, 25, 43.
-		for(i = 1;i <= buy_price;i++){
+		for(i = 1;i <= level;i++){
 			price += (int)(price * gun_price_amo);
 		}
 		// The check uses the stored price, not the one just computed, so the computed value
@@ -38,10 +38,10 @@ public class shop_manager : MonoBehaviour {
 		}
 	}
 	private void shop_action_body(){
-		int buy_price = game_manager.body_equip[0]; //レベルで計算するため
+		int level = game_manager.body_equip[0]; //レベルで計算するため
 		int i;
 		int price = 15; //価格初期値
-		for(i = 1;i <= buy_price;i++){
+		for(i = 1;i <= level;i++){
 			price += (int)(price * body_price_amo);
 		}
 		if(game_manager.body_equip[2] <= game_manager.gold && game_manager.body_equip[0] < 30){
@@ -58,10 +58,10 @@ public class shop_manager : MonoBehaviour {
 	}
 
 	private void shop_action_hed(){
-		int buy_price = game_manager.hed_equip[0]; //レベルで計算するため
+		int level = game_manager.hed_equip[0]; //レベルで計算するため
 		int i;
 		int price = 10; //価格初期値
-		for(i = 1;i <= buy_price;i++){
+		for(i = 1;i <= level;i++){
 			price += (int)(price * hed_price_amo);
 		}
 		if(game_manager.hed_equip[2] <= game_manager.gold && game_manager.hed_equip[0] < 30){
@@ -80,10 +80,10 @@ public class shop_manager : MonoBehaviour {
 	}
 
 	private void shop_action_shoes(){
-		int buy_price = game_manager.shoes_equip[0]; //レベルで計算するため
+		int level = game_manager.shoes_equip[0]; //レベルで計算するため
 		int i;
 		int price = 500; //価格初期値
-		for(i = 1;i <= buy_price;i++){
+		for(i = 1;i <= level;i++){
 			price += (int)(price * shoes_price_amo);
 		}
 		// Shoes keep their price in [3], unlike the other three items.
