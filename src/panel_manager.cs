@@ -18,10 +18,10 @@ public class panel_manager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		//セーブデータ呼び出し
-		GameObject GameObject = GameObject.Find ("Date_manager");
+		GameObject game_obj = GameObject.Find ("Date_manager");
 		// SendMessage runs Date_load synchronously, so game_manager values are current by the time
 		// the mute icon and game_state are read below.
-		GameObject.SendMessage ("Date_load");
+		game_obj.SendMessage ("Date_load");
 		//サウンド設定
 		GameObject gameobject = GameObject.Find("Canvas/sound_m");
 		Image image = gameobject.gameObject.GetComponent<Image>();
@@ -97,10 +97,10 @@ public class panel_manager : MonoBehaviour {
 	void set_ac_startpanel(){
 		shoppanel.SetActive (false);
 		startpanel.SetActive (true);
-		GameObject GameObject = GameObject.Find ("Date_manager");
+		GameObject game_obj = GameObject.Find ("Date_manager");
 		// Leaving the shop saves, so purchases persist even if the app is closed from the title
 		// screen.
-		GameObject.SendMessage ("Date_save");
+		game_obj.SendMessage ("Date_save");
 	}
 	/// <summary>
 	/// Shop hides every other panel, while the other panels only close their siblings and leave
@@ -127,8 +127,8 @@ public class panel_manager : MonoBehaviour {
 	void reset_fin(){
 		Text text_obj = resetpanel.transform.FindChild ("Text").gameObject.GetComponent<Text> ();
 		text_obj.text = "リセットされました。";
-		GameObject reset_no = resetpanel.transform.FindChild ("yes").gameObject;
-		reset_no.SetActive(false);
+		GameObject reset_yes = resetpanel.transform.FindChild ("yes").gameObject;
+		reset_yes.SetActive(false);
 	}
 	void open_resetpanel(){
 		resetpanel.SetActive (true);
