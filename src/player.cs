@@ -22,7 +22,7 @@ public class player : MonoBehaviour {
 	void Start () {
 		// Max HP is the base value plus the head equipment bonus, the same sum used for the HP
 		// text and bar.
-		game_manager.player_hp = (game_manager.player_max_hp + game_manager.hed_equip[1]);
+		game_manager.player_hp = game_manager.player_max_hp + game_manager.hed_equip[1];
 		// State 0 only exists before the guide is closed, so the guide opens once per session;
 		// later loads go straight to running.
 		if (game_manager.game_state == 0) {
@@ -56,47 +56,42 @@ public class player : MonoBehaviour {
 			// Distance counts from the shoe bonus, so the goal of 10000 is reached sooner with
 			// better shoes. Example: bonus 0 and range 2500.7 give 2500, displayed as 7500
 			// remaining.
-			int distance = (game_manager.shoes_equip [1] + (int)(range));
+			int distance = game_manager.shoes_equip [1] + (int)range;
 			game_manager.dash_range = distance;
 			int convdis = 10000 - distance;
-			string convdis1 = convdis.ToString ();
 			foreach (Transform clone in canvas.transform) {
 				if (clone.name == "Distance") {
 					UnityEngine.UI.Text dis = clone.gameObject.GetComponent<UnityEngine.UI.Text>();
 					// Past 10000 the display is clamped to "0" instead of going negative.
 					if (distance <= 10000) {
-						dis.text = (convdis1);
+						dis.text = convdis.ToString ();
 					} else {
-						dis.text = ("0");
+						dis.text = "0";
 					}
 				} else if (clone.name == "Gold") {
 					UnityEngine.UI.Text gld = clone.gameObject.GetComponent<UnityEngine.UI.Text>();
 					gld.text = game_manager.gold.ToString ();
 				} else if (clone.name == "Lv") {
 					UnityEngine.UI.Text lv1 = clone.gameObject.GetComponent<UnityEngine.UI.Text>();
-					lv1.text = ("LV：" + game_manager.lv.ToString());
+					lv1.text = "LV：" + game_manager.lv.ToString();
 				} else if (clone.name == "Hp") {
 					UnityEngine.UI.Text hp1 = clone.gameObject.GetComponent<UnityEngine.UI.Text>();
-					string hp_now = game_manager.player_hp.ToString();
-					string sep = ("/");
-					string hp_max = (game_manager.player_max_hp + game_manager.hed_equip [1]).ToString();
-					string hp_amo = (hp_now + sep + hp_max);
-					hp1.text = hp_amo;
+					hp1.text = game_manager.player_hp.ToString() + "/" + (game_manager.player_max_hp + game_manager.hed_equip [1]).ToString();
 				} else if (clone.name == "Hp_back") {
 					// Float division keeps the fill between 0 and 1. Example: 15 HP of 10 + 10
 					// gives 0.75.
-					float hp_bar = (float)(game_manager.player_hp)/((float)(game_manager.player_max_hp) + (float)(game_manager.hed_equip [1]));
+					float hp_bar = (float)game_manager.player_hp/(game_manager.player_max_hp + game_manager.hed_equip [1]);
 					UnityEngine.UI.Image hp_OBJ = clone.gameObject.GetComponent<UnityEngine.UI.Image>();
 					UnityEngine.UI.Image hp2 = hp_OBJ.transform.FindChild ("Hp_bar").gameObject.GetComponent<UnityEngine.UI.Image>();
-					hp2.fillAmount = (hp_bar);
+					hp2.fillAmount = hp_bar;
 				} else if (clone.name == "Skill1") {
 					UnityEngine.UI.Image skill_OBJ1 = clone.gameObject.GetComponent<UnityEngine.UI.Image>();
 					UnityEngine.UI.Text skill_amo1 = skill_OBJ1.transform.FindChild ("skill1_amo").gameObject.GetComponent<UnityEngine.UI.Text>();
-					skill_amo1.text = (game_manager.player_skill1.ToString());
+					skill_amo1.text = game_manager.player_skill1.ToString();
 				} else if (clone.name == "Skill2") {
 					UnityEngine.UI.Image skill_OBJ2 = clone.gameObject.GetComponent<UnityEngine.UI.Image>();
 					UnityEngine.UI.Text skill_amo2 = skill_OBJ2.transform.FindChild ("skill2_amo").gameObject.GetComponent<UnityEngine.UI.Text>();
-					skill_amo2.text = (game_manager.player_skill2[0].ToString());
+					skill_amo2.text = game_manager.player_skill2[0].ToString();
 				} else if (clone.name == "Skill3") {
 					UnityEngine.UI.Image skill_OBJ3 = clone.gameObject.GetComponent<UnityEngine.UI.Image>();
 					UnityEngine.UI.Text skill_amo3 = skill_OBJ3.transform.FindChild ("skill3_amo").gameObject.GetComponent<UnityEngine.UI.Text>();
