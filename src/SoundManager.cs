@@ -50,10 +50,10 @@ public class SoundManager : MonoBehaviour {
 		if (i < 0 || i >= BGM.Length) {
 			return;
 		}
-		Set_volume();
 		if (BGMsource.isPlaying && BGMsource.clip == BGM[i]) {
 			return;
 		}
+		Set_volume();
 		BGMsource.Stop();
 		BGMsource.clip = BGM[i];
 		BGMsource.loop = true;
