@@ -20,7 +20,7 @@ static class Program {
 				continue;
 			}
 			if (words[0] == "wait" && words.Length > 1) {
-				for (float t = 0f; t < float.Parse(words[1]); t += Step) {
+				for (float t = 0f, end = float.Parse(words[1]); t < end; t += Step) {
 					Engine.Frame(Step);
 				}
 			} else {
